@@ -18,7 +18,7 @@ public class ApplicationState : Singleton<ApplicationState> {
 	/// </summary>
 	public static ApplicationState Instance {
 		get { 
-			return mInstance; 
+			return (ApplicationState) mInstance; 
 		}
 		
 		set { 

@@ -99,7 +99,7 @@ public class ResultsPopulator : MonoBehaviour {
 		// A level outside the three known ones leaves the key empty, and that key is read and
 		// written as it is.
 		string highestName = string.Empty;
-		if (ApplicationState.Instance.level == ApplicationState.Level.FOREST)
+		if (ApplicationState.Instance.level == ApplicationState.Level.GREENFIELD)
 		{
 			highestName = HIGHEST_SCORE_FOREST_EASY;
 		}
@@ -150,7 +150,7 @@ public class ResultsPopulator : MonoBehaviour {
 	private void UpdateExtreme(int points)
 	{
 		string highestName = string.Empty;
-		if (ApplicationState.Instance.level == ApplicationState.Level.FOREST)
+		if (ApplicationState.Instance.level == ApplicationState.Level.GREENFIELD)
 		{
 			highestName = HIGHEST_SCORE_FOREST_EXTREME;
 		}
@@ -271,7 +271,7 @@ public class ResultsPopulator : MonoBehaviour {
 	{
 		if (ApplicationState.USING_GOOGLE_GAMES)
 		{
-			if (ApplicationState.Instance.level == ApplicationState.Level.FOREST)
+			if (ApplicationState.Instance.level == ApplicationState.Level.GREENFIELD)
 			{
 				Singletone<GooglePlayManager>.instance.submitScore("leaderboard_forest_highest_score_easy",points);
 			}
@@ -303,7 +303,7 @@ public class ResultsPopulator : MonoBehaviour {
 	{
 		if (ApplicationState.USING_GOOGLE_GAMES)
 		{
-			if (ApplicationState.Instance.level == ApplicationState.Level.FOREST)
+			if (ApplicationState.Instance.level == ApplicationState.Level.GREENFIELD)
 			{
 				Singletone<GooglePlayManager>.instance.submitScore("leaderboard_forest_highest_score_extreme",points);
 			}
