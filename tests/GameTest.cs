@@ -15,6 +15,7 @@ public abstract class GameTest
 	protected readonly StringWriter log = new StringWriter();
 
 	protected GameTest() {
+		// Drops AdsManager's banner of the last test, so the next start-up creates one again.
 		AdsManager.disableBanners();
 		Engine.Reset();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
