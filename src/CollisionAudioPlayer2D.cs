@@ -15,7 +15,9 @@ public class CollisionAudioPlayer2D : MonoBehaviour {
 	}
 	
 	void OnTriggerExit2D (Collider2D coll) {
-		FinishCollision();
+		if (System.Array.IndexOf(tags, coll.gameObject.tag) >= 0) {
+			FinishCollision();
+		}
 	}
 	
 	private void FinishCollision () {

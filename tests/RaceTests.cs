@@ -74,6 +74,15 @@ public class RaceTests : GameTest
 		Do("pass Checkpoint", "pass CheckpointX3");
 		Assert.Equal("4", Text("Score"));
 		Assert.True(Get<AudioSource>("Ding").isPlaying);
+
+		// The loop plays on while a checkpoint still overlaps and an untagged collider leaves.
+		AudioSource loop = new GameObject("Hum", typeof(AudioSource)).GetComponent<AudioSource>();
+		Get<CollisionAudioPlayer2D>("Car").sourceLoop = loop;
+		Collider2D checkpoint = new GameObject("Checkpoint", typeof(Collider2D)).GetComponent<Collider2D>();
+		checkpoint.gameObject.tag = "Checkpoint";
+		Find("Car").SendMessage("OnTriggerEnter2D", checkpoint);
+		Find("Car").SendMessage("OnTriggerExit2D", new GameObject("Ground", typeof(Collider2D)).GetComponent<Collider2D>());
+		Assert.True(loop.isPlaying);
 	}
 
 	[Fact]
