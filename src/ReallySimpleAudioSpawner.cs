@@ -15,7 +15,7 @@ public class ReallySimpleAudioSpawner : MonoBehaviour {
 
 	private void Start() {
 		// The SpawnPool must be on this same GameObject.
-		this.pool = base.GetComponent<SpawnPool>();
+		this.pool = GetComponent<SpawnPool>();
 		StartCoroutine(Spawner());
 	}
 
