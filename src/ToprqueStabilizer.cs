@@ -10,9 +10,8 @@ public class ToprqueStabilizer : MonoBehaviour {
 		// Damps by angular velocity so the car does not swing past upright; speed must not be
 		// zero.
 		float currentAngle =  targetAngle - rigidbody2D.angularVelocity * stability / speed;
-		float angle2 =  Mathf.Sin(currentAngle);
 		
 		// Torque scales with the sine of the tilt, up to speed at 90 degrees.
-		rigidbody2D.AddTorque(angle2 * speed);
+		rigidbody2D.AddTorque(Mathf.Sin(currentAngle) * speed);
 	}
 }
